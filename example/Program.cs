@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using XV2_Serializer;
 
 namespace XV2_Serializer.Example
 {

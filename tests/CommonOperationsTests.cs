@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Xunit;
-using XV2_Serializer;
 
 namespace XV2_Serializer.Tests
 {
