@@ -27,9 +27,9 @@ namespace XV2_Serializer
             }
 
             //Populate the output
-            int unused = input.Length - index;
+            int extensionLength = input.Length - index;
             string output = ".";
-            for(int i = 0; i < unused; i++)
+            for(int i = 0; i < extensionLength; i++)
             {
                 output += input[index + i].ToString();
             }
